@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -15,28 +16,39 @@ using Xunit;
 /// Each test starts the game anew in a folder of its own: the static fields as on a first start,
 /// scene 0 loaded as the example builds it.
 /// </summary>
-public abstract class game
+public abstract class game : IDisposable
 {
     static readonly List<(FieldInfo field, object value)> first_start;
 
     static game()
     {
-        Directory.SetCurrentDirectory(Directory.CreateTempSubdirectory().FullName);
+        string empty = Directory.CreateTempSubdirectory().FullName;
+        Directory.SetCurrentDirectory(empty);
         IEnumerable<FieldInfo> statics = typeof(control_scene).Assembly.GetTypes().Where(type => !type.ContainsGenericParameters)
             .SelectMany(type => type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
             .Where(field => field.FieldType.IsValueType && !field.IsInitOnly && !field.IsLiteral);
         first_start = statics.Select(field => (field, field.GetValue(null))).ToList();
+        Directory.SetCurrentDirectory(Path.GetTempPath());
+        Directory.Delete(empty);
     }
+
+    readonly string folder = Directory.CreateTempSubdirectory().FullName;
 
     protected game()
     {
-        Directory.SetCurrentDirectory(Directory.CreateTempSubdirectory().FullName);
+        Directory.SetCurrentDirectory(folder);
         foreach ((FieldInfo field, object value) in first_start)
         {
             field.SetValue(null, value);
         }
         scene_host.build_scene = Program.build;
         scene_host.load(0);
+    }
+
+    public void Dispose()
+    {
+        Directory.SetCurrentDirectory(Path.GetTempPath());
+        Directory.Delete(folder, true);
     }
 
     protected static void play(params string[] lines)
