@@ -63,9 +63,10 @@ public class weapon_control : MonoBehaviour
     {
         string gun = shown(guna_show) ? "guna" : shown(gun1_show) ? "gun1" : shown(gun2_show) ? "gun2" : null;
         System.Reflection.FieldInfo level = gun == null ? null : typeof(weapon_control).GetField(gun + skill);
-        if (level != null && (float)level.GetValue(null) < 1 && pay(level_price))
+        float now = level == null ? 1 : (float)level.GetValue(null);
+        if (now < 1 && pay(level_price))
         {
-            level.SetValue(null, save((Mathf.Round((float)level.GetValue(null) * 10) + 1) / 10, level.Name));
+            level.SetValue(null, save((Mathf.Round(now * 10) + 1) / 10, level.Name));
         }
     }
 
