@@ -40,6 +40,7 @@ public static class Program
         GameObject b = words.Length == 3 ? scene_host.find(words[2]) : null;
         if (verb == "click" && words.Length == 2 && click(words[1]))
         {
+            // a button answered; a click that none answers falls through to the last line
         }
         else if (verb == "wait" && words.Length == 2 && int.TryParse(words[1], out int frames))
         {

@@ -224,11 +224,6 @@ namespace UnityEngine
             flags[flag] = value;
         }
 
-        public bool GetBool(string flag)
-        {
-            return flags.TryGetValue(flag, out bool value) && value;
-        }
-
         internal override Component copy()
         {
             Animator part = (Animator)base.copy();

@@ -65,6 +65,14 @@ public abstract class game : IDisposable
         play("click main_to_start", "wait 4");
     }
 
+    // The player's blood runs out with this round's earnings
+    protected static void game_over(int earned)
+    {
+        control_scene.now_money = earned;
+        control_scene.hum_blood = 0;
+        play("wait 1");
+    }
+
     protected static GameObject find(string name)
     {
         return scene_host.find(name);
@@ -82,7 +90,7 @@ public abstract class game : IDisposable
 
     protected static bool flag(string name, string animator_flag)
     {
-        return get<Animator>(name).GetBool(animator_flag);
+        return get<Animator>(name).flags.GetValueOrDefault(animator_flag);
     }
 
     protected static void save_coins(int coins)

@@ -63,9 +63,7 @@ public class menu_tests : game
         Assert.False(find("ad_table").activeSelf);
         Assert.True(find("start_open").activeSelf);
         round();
-        control_scene.now_money = 20;
-        control_scene.hum_blood = 0;
-        play("wait 1");
+        game_over(20);
         Assert.Equal("20", text("double_text_money"));
         Assert.Equal("40", text("total_money"));
         Assert.Equal(40, saved_coins());

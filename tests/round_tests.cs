@@ -119,10 +119,8 @@ public class round_tests : game
     {
         save_coins(500);
         round();
-        control_scene.now_money = 40;
         control_scene.kille_number = 2;
-        control_scene.hum_blood = 0;
-        play("wait 1");
+        game_over(40);
         Assert.True(find("game_over_table").activeSelf);
         Assert.Equal(new[] { "2", "500", "40", "0", "540" }, new[] { "kill_text", "money_now", "make_money", "double_text_money", "total_money" }.Select(text));
         Assert.Equal(0f, Time.timeScale);
@@ -168,9 +166,8 @@ public class round_tests : game
     {
         save_coins(100);
         round();
-        control_scene.now_money = 30;
-        control_scene.hum_blood = 0;
-        play("wait 1", "click double_money_again");
+        game_over(30);
+        play("click double_money_again");
         Assert.Equal(160, saved_coins());
         Assert.Equal(30, (int)control_scene.now_see_vidoe_money);
     }
