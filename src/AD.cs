@@ -52,7 +52,8 @@ public class AD : MonoBehaviour
 
     public void double_money_again()
     {
-        if (!Advertisement.isShowing)
+        // Pays the round once, and only when an ad is shown
+        if (!Advertisement.isShowing && Advertisement.IsReady() && control_scene.now_see_vidoe_money == 0)
         {
                 Advertisement.Show();
                 control_scene.now_see_vidoe_money = control_scene.now_money;

@@ -168,6 +168,11 @@ public class move_fire : MonoBehaviour
                 clod_text.enabled = false;
             }
         }
+        else
+        {
+            skill_coolingImage.enabled = false;
+            clod_text.enabled = false;
+        }
     }
     /// <summary>
     /// Advances slot 1's cooldown by one frame. The text shows the time left before this frame's
@@ -176,9 +181,8 @@ public class move_fire : MonoBehaviour
     /// </summary>
     public void skill_1_cold(float skill_coolingTimer, Text clod_text, Image skill_coolingImage)
     {
-        // A cooldown of zero or less never enters this block, so its image and text stay as they
-        // were. Once the counter reaches the cooldown, the block stops running and leaves the last
-        // fill value.
+        // Once the counter reaches the cooldown, also while another weapon was shown, the image
+        // and text are hidden.
         if (currentTime1 < skill_coolingTimer)
         {
             show_time1 = Mathf.Round(Mathf.Abs(skill_coolingTimer - currentTime1));
@@ -192,6 +196,11 @@ public class move_fire : MonoBehaviour
                 skill_coolingImage.enabled = false;
                 clod_text.enabled = false;
             }
+        }
+        else
+        {
+            skill_coolingImage.enabled = false;
+            clod_text.enabled = false;
         }
     }
     /// <summary>
@@ -211,6 +220,11 @@ public class move_fire : MonoBehaviour
                 clod_text.enabled = false;
             }
         }
+        else
+        {
+            skill_coolingImage.enabled = false;
+            clod_text.enabled = false;
+        }
     }
     /// <summary>
     /// Same steps as skill_1_cold, for slot 3 using currentTime3.
@@ -228,6 +242,11 @@ public class move_fire : MonoBehaviour
                 skill_coolingImage.enabled = false;
                 clod_text.enabled = false;
             }
+        }
+        else
+        {
+            skill_coolingImage.enabled = false;
+            clod_text.enabled = false;
         }
     }
 

@@ -64,6 +64,15 @@ public class round_tests : game
         Assert.True(get<Image>("guna_skil2_coolingImage").enabled);
         play("wait 61");
         Assert.False(get<Image>("guna_skil2_coolingImage").enabled || get<Text>("guna_clod_text2").enabled);
+        // a cooldown that ends while another gun is shown is over when its gun comes back
+        play("click btn_skill2_fire_start", "click btn_skill2_fire_stop", "wait 20");
+        find("guna").SetActive(false);
+        find("gun1").SetActive(true);
+        play("wait 70");
+        find("gun1").SetActive(false);
+        find("guna").SetActive(true);
+        play("wait 1");
+        Assert.False(get<Image>("guna_skil2_coolingImage").enabled || get<Text>("guna_clod_text2").enabled);
     }
 
     [Fact]
@@ -167,7 +176,7 @@ public class round_tests : game
         save_coins(100);
         round();
         game_over(30);
-        play("click double_money_again");
+        play("click double_money_again", "click double_money_again");
         Assert.Equal(160, saved_coins());
         Assert.Equal(30, (int)control_scene.now_see_vidoe_money);
     }
