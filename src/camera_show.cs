@@ -8,7 +8,7 @@ public class camera_show : MonoBehaviour
     public GameObject guna_show;
     public GameObject gun1_show;
     public GameObject gun2_show;
-    Vector3 camera;
+    Vector3 camera_position;
 
     public GameObject leftbtn;
     public GameObject rightbtn;
@@ -40,7 +40,7 @@ public class camera_show : MonoBehaviour
     }
     void Update()
     {
-        camera = transform.gameObject.transform.position;
+        camera_position = transform.position;
         light_control();
         buy_equi_btn();
         level_btn();
@@ -49,7 +49,7 @@ public class camera_show : MonoBehaviour
 
     public void level_btn()
     {
-        if (transform.gameObject.transform.position.z == guna_show.transform.position.z)
+        if (transform.position.z == guna_show.transform.position.z)
         {
             guna_image_show.SetActive(true);
             gun1_image_show.SetActive(false);
@@ -83,7 +83,7 @@ public class camera_show : MonoBehaviour
                 skil_3_btn.SetActive(true);
             }
         }
-        else if (transform.gameObject.transform.position.z == gun1_show.transform.position.z)
+        else if (transform.position.z == gun1_show.transform.position.z)
         {
             guna_image_show.SetActive(false);
             gun1_image_show.SetActive(true);
@@ -117,7 +117,7 @@ public class camera_show : MonoBehaviour
                 skil_3_btn.SetActive(true);
             }
         }
-        else if (transform.gameObject.transform.position.z == gun2_show.transform.position.z)
+        else if (transform.position.z == gun2_show.transform.position.z)
         {
             guna_image_show.SetActive(false);
             gun1_image_show.SetActive(false);
@@ -154,33 +154,33 @@ public class camera_show : MonoBehaviour
     }
     public void left_btn()
     {
-        if (transform.gameObject.transform.position.z == guna_show.transform.position.z)
+        if (transform.position.z == guna_show.transform.position.z)
         {
-            transform.gameObject.transform.position = new Vector3(camera.x, camera.y, gun2_show.transform.position.z);
+            transform.position = new Vector3(camera_position.x, camera_position.y, gun2_show.transform.position.z);
         }
-        else if (transform.gameObject.transform.position.z == gun2_show.transform.position.z)
+        else if (transform.position.z == gun2_show.transform.position.z)
         {
-            transform.gameObject.transform.position = new Vector3(camera.x, camera.y, gun1_show.transform.position.z);
+            transform.position = new Vector3(camera_position.x, camera_position.y, gun1_show.transform.position.z);
         }
-        else if (transform.gameObject.transform.position.z == gun1_show.transform.position.z)
+        else if (transform.position.z == gun1_show.transform.position.z)
         {
-            transform.gameObject.transform.position = new Vector3(camera.x, camera.y, gun1_show.transform.position.z);
+            transform.position = new Vector3(camera_position.x, camera_position.y, gun1_show.transform.position.z);
         }
     }
 
     public void right_btn()
     {
-        if (transform.gameObject.transform.position.z == guna_show.transform.position.z)
+        if (transform.position.z == guna_show.transform.position.z)
         {
-            transform.gameObject.transform.position = new Vector3(camera.x, camera.y, guna_show.transform.position.z);
+            transform.position = new Vector3(camera_position.x, camera_position.y, guna_show.transform.position.z);
         }
-        else if (transform.gameObject.transform.position.z == gun2_show.transform.position.z)
+        else if (transform.position.z == gun2_show.transform.position.z)
         {
-            transform.gameObject.transform.position = new Vector3(camera.x, camera.y, guna_show.transform.position.z);
+            transform.position = new Vector3(camera_position.x, camera_position.y, guna_show.transform.position.z);
         }
-        else if (transform.gameObject.transform.position.z == gun1_show.transform.position.z)
+        else if (transform.position.z == gun1_show.transform.position.z)
         {
-            transform.gameObject.transform.position = new Vector3(camera.x, camera.y, gun2_show.transform.position.z);
+            transform.position = new Vector3(camera_position.x, camera_position.y, gun2_show.transform.position.z);
         }
     }
     
@@ -222,7 +222,7 @@ public class camera_show : MonoBehaviour
 
     public void buy_equi_btn()
     {
-        if (transform.gameObject.transform.position.z == guna_show.transform.position.z)
+        if (transform.position.z == guna_show.transform.position.z)
         {
             rightbtn.SetActive(false);
             if(weapon_control.gun_a_buy == true)
@@ -231,7 +231,7 @@ public class camera_show : MonoBehaviour
                 equi_btnn.SetActive(true);
             }
         }
-        else if (transform.gameObject.transform.position.z == gun2_show.transform.position.z)
+        else if (transform.position.z == gun2_show.transform.position.z)
         {
             rightbtn.SetActive(true);
             leftbtn.SetActive(true);
@@ -245,7 +245,7 @@ public class camera_show : MonoBehaviour
                 equi_btnn.SetActive(false);
             }
         }
-        else if (transform.gameObject.transform.position.z == gun1_show.transform.position.z)
+        else if (transform.position.z == gun1_show.transform.position.z)
         {
             leftbtn.SetActive(false);
             if (weapon_control.gun_1_buy == true)
