@@ -23,7 +23,7 @@ public class Scene_control : MonoBehaviour
             loading.SetActive(false);
         double_money = false;
         CoinNumber.SetEncrypted(ES2.Load<int>("savefile.sv?tag=money"));
-        money_text.text = System.Convert.ToString((int)CoinNumber);
+        money_text.text = System.Convert.ToString(CoinNumber);
     }
     void Update()
     {
@@ -36,7 +36,7 @@ public class Scene_control : MonoBehaviour
             start_open.SetActive(false);
         }
         CoinNumber.SetEncrypted(ES2.Load<int>("savefile.sv?tag=money"));
-        money_text.text = System.Convert.ToString((int)CoinNumber);
+        money_text.text = System.Convert.ToString(CoinNumber);
     }
     public void ad_table_open()
     {

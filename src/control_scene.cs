@@ -171,17 +171,17 @@ public class control_scene : MonoBehaviour
         // The level is scaled by 10, floored, and multiplied by the base damage. For example,
         // level 0.37 gives floor(3.7) = 3, then 3 * 10 = 30. Convert.ToInt16 throws when the
         // floored value falls outside -32768 to 32767.
-        guna_skill1_attack = (int)Convert.ToInt16(Math.Floor(weapon_control.guna_sk1_level * 10)) * guna_skill1_base;
-        guna_skill2_attack = (int)Convert.ToInt16(Math.Floor(weapon_control.guna_sk2_level * 10)) * guna_skill2_base;
-        guna_skill3_attack = (int)Convert.ToInt16(Math.Floor(weapon_control.guna_sk3_level * 10)) * guna_skill3_base;
+        guna_skill1_attack = Convert.ToInt16(Math.Floor(weapon_control.guna_sk1_level * 10)) * guna_skill1_base;
+        guna_skill2_attack = Convert.ToInt16(Math.Floor(weapon_control.guna_sk2_level * 10)) * guna_skill2_base;
+        guna_skill3_attack = Convert.ToInt16(Math.Floor(weapon_control.guna_sk3_level * 10)) * guna_skill3_base;
 
-        gun1_skill1_attack = (int)Convert.ToInt16(Math.Floor(weapon_control.gun1_sk1_level * 10)) * gun1_skill1_base;
-        gun1_skill2_attack = (int)Convert.ToInt16(Math.Floor(weapon_control.gun1_sk2_level * 10)) * gun1_skill2_base;
-        gun1_skill3_attack = (int)Convert.ToInt16(Math.Floor(weapon_control.gun1_sk3_level * 10)) * gun1_skill3_base;
+        gun1_skill1_attack = Convert.ToInt16(Math.Floor(weapon_control.gun1_sk1_level * 10)) * gun1_skill1_base;
+        gun1_skill2_attack = Convert.ToInt16(Math.Floor(weapon_control.gun1_sk2_level * 10)) * gun1_skill2_base;
+        gun1_skill3_attack = Convert.ToInt16(Math.Floor(weapon_control.gun1_sk3_level * 10)) * gun1_skill3_base;
 
-        gun2_skill1_attack = (int)Convert.ToInt16(Math.Floor(weapon_control.gun2_sk1_level * 10)) * gun2_skill1_base;
-        gun2_skill2_attack = (int)Convert.ToInt16(Math.Floor(weapon_control.gun2_sk2_level * 10)) * gun2_skill2_base;
-        gun2_skill3_attack = (int)Convert.ToInt16(Math.Floor(weapon_control.gun2_sk3_level * 10)) * gun2_skill3_base;
+        gun2_skill1_attack = Convert.ToInt16(Math.Floor(weapon_control.gun2_sk1_level * 10)) * gun2_skill1_base;
+        gun2_skill2_attack = Convert.ToInt16(Math.Floor(weapon_control.gun2_sk2_level * 10)) * gun2_skill2_base;
+        gun2_skill3_attack = Convert.ToInt16(Math.Floor(weapon_control.gun2_sk3_level * 10)) * gun2_skill3_base;
     }
 
     //武器管理

@@ -25,9 +25,9 @@ public class deer_produce : MonoBehaviour {
         f_Time -= Time.deltaTime;
         // f_Time starts at 0, so the first deer appears on the first frame. master_deer lowers the
         // count when a deer dies.
-        if (f_Time < 0 && (int)control_scene.master_numer < (int)control_scene.master_max)
+        if (f_Time < 0 && control_scene.master_numer < control_scene.master_max)
         {
-            GameObject MonstClone = Instantiate(Obj_Creat, V3_Random, Quaternion.identity);
+            Instantiate(Obj_Creat, V3_Random, Quaternion.identity);
             f_Time = produce_time;
             control_scene.master_numer += 1;
         }

@@ -99,7 +99,7 @@ public class master_attack : MonoBehaviour
         {
             // Destroy takes effect at the end of the frame, so transform still holds the live pose
             // when the replacement copies it.
-            dead = GameObject.Instantiate(deadReplacement, transform.position, transform.rotation) as Transform;
+            dead = GameObject.Instantiate(deadReplacement, transform.position, transform.rotation);
             CopyTransformsRecurse(transform, dead);
         }
     }

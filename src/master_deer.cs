@@ -171,7 +171,7 @@ public class master_deer : MonoBehaviour
         {
             // The corpse is placed before the deferred Destroy runs, so transform still has the
             // live pose.
-            dead = GameObject.Instantiate(deadReplacement, transform.position, transform.rotation) as Transform;
+            dead = GameObject.Instantiate(deadReplacement, transform.position, transform.rotation);
             CopyTransformsRecurse(transform, dead);
         }
     }
