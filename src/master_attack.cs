@@ -14,7 +14,7 @@ public class master_attack : MonoBehaviour
     protected NavMeshAgent agent;
     private float currentCoolDown;
     private float definite_wait_time = 1.8f;
-    private bool wait_time;
+    private bool resume_after_wait;
 
     //死亡部分
     public Transform deadReplacement;
@@ -38,8 +38,8 @@ public class master_attack : MonoBehaviour
             currentCoolDown -= Time.deltaTime;
         }
         // Walking resumes only after some contact has ended and 1.8 s pass with no new contact.
-        // wait_time never returns to false.
-        if (wait_time && currentCoolDown <= 0)
+        // resume_after_wait never returns to false.
+        if (resume_after_wait && currentCoolDown <= 0)
         {
             animator.SetBool("idle", false);
             animator.SetBool("walking", true);
@@ -85,7 +85,7 @@ public class master_attack : MonoBehaviour
     {
         animator.SetBool("attack", false);
         animator.SetBool("idle", true);
-        wait_time = true;
+        resume_after_wait = true;
     }
     #endregion
 

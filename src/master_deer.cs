@@ -14,7 +14,7 @@ public class master_deer : MonoBehaviour
     protected NavMeshAgent agent;
     private float currentCoolDown;
     private float definite_wait_time = 1.8f;
-    private bool wait_time;
+    private bool resume_after_wait;
 
     //死亡部分
     public Transform deadReplacement;
@@ -58,7 +58,7 @@ public class master_deer : MonoBehaviour
         {
             currentCoolDown -= Time.deltaTime;
         }
-        if (wait_time && currentCoolDown <= 0)
+        if (resume_after_wait && currentCoolDown <= 0)
         {
             animator.SetBool("idle", false);
             animator.SetBool("walking", true);
@@ -150,14 +150,14 @@ public class master_deer : MonoBehaviour
         }
     }
     /// <summary>
-    /// Any collider leaving ends the attack and arms the resume check in Update. wait_time stays
-    /// true from then on.
+    /// Any collider leaving ends the attack and arms the resume check in Update. resume_after_wait
+    /// stays true from then on.
     /// </summary>
     void OnTriggerExit(Collider collision)
     {
         animator.SetBool("attack", false);
         animator.SetBool("idle", true);
-        wait_time = true;
+        resume_after_wait = true;
     }
     #endregion
 
